@@ -53,13 +53,9 @@ namespace Adobe.FrameMaker.FMWPFUtils
         {
         }
 
-        /// <summary>
-        /// Callers must pass a List&lt;ErrorPodListViewNode&gt;; any other IList implementation
-        /// becomes null here.
-        /// </summary>
         public void SetParseErrors(IList<ErrorPodListViewNode> errorList)
         {
-            _errorPodViewModel.Errors = errorList as List<ErrorPodListViewNode>;
+            _errorPodViewModel.Errors = new List<ErrorPodListViewNode>(errorList);
             _errorPodViewModel.Dirty = true;
             listView.DataContext = _errorPodViewModel.GetDisplayList();
         }

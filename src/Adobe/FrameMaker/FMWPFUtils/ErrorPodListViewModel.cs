@@ -73,7 +73,9 @@ namespace Adobe.FrameMaker.FMWPFUtils
         /// </summary>
         public void UpdateLists()
         {
-            _onlyErrors = _errors;
+            _onlyErrors = _errors.FindAll(e => e.ErrType == ErrorPodListViewNode.ErrorPodListViewNodeType.ErrorPod_Error);
+            _onlyWarnings = _errors.FindAll(e => e.ErrType == ErrorPodListViewNode.ErrorPodListViewNodeType.ErrorPod_Warning);
+            _onlyMessages = _errors.FindAll(e => e.ErrType == ErrorPodListViewNode.ErrorPodListViewNodeType.ErrorPod_Message);
             Dirty = false;
         }
 
