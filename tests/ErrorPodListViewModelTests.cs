@@ -41,5 +41,36 @@ namespace FMWPFUtils.Tests
             Assert.Equal(new[] { Warning, Warning }, model.GetDisplayList());
             Assert.Empty(Show(model, 0));
         }
+
+        // Drives the model as ErrorPodListView.ExecuteSearch does.
+        static int Step(ErrorPodListViewModel model, string text)
+        {
+            model.SearchText = text;
+            model.SearchCommand.Execute(null);
+            return model.SearchIndex;
+        }
+
+        [Fact]
+        public void SearchStepsThroughMatchesAndWraps()
+        {
+            var model = new ErrorPodListViewModel();
+            model.Errors = new List<ErrorPodListViewNode> { Error, Warning, Message, SecondError };
+            model.Dirty = true;
+            model.GetDisplayList();
+
+            Assert.Equal(1, Step(model, "title"));
+            Assert.Equal(3, Step(model, "title"));
+            Assert.Equal(4, Step(model, "title"));
+            Assert.Equal(1, Step(model, "title"));
+            Assert.Equal(2, Step(model, "PARA"));
+            Assert.Equal(0, Step(model, "table"));
+            Assert.Equal(0, Step(model, "table"));
+            Assert.Equal(0, Step(model, string.Empty));
+
+            Assert.Equal(1, Step(model, "title"));
+            model.GetDisplayList();
+            Assert.Equal(-1, model.SearchIndex);
+            Assert.Equal(1, Step(model, "title"));
+        }
     }
 }

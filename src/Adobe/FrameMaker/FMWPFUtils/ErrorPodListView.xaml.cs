@@ -76,13 +76,13 @@ namespace Adobe.FrameMaker.FMWPFUtils
             _errorPodViewModel.SearchText = text;
             _errorPodViewModel.SearchCommand.Execute(null);
             int errIndex = _errorPodViewModel.SearchIndex;
-            // Setting SelectedIndex raises the selected event synchronously. The flag must be set
+            // Setting SelectedItem raises the selected event synchronously. The flag must be set
             // first so the host is told this selection came from a search.
             searchingError = true;
             // 0 means the search found nothing, and the current selection is left alone.
             if (errIndex != 0)
             {
-                listView.SelectedIndex = errIndex - 1;
+                listView.SelectedItem = (listView.DataContext as List<ErrorPodListViewNode>)[errIndex - 1];
                 listView.ScrollIntoView(listView.SelectedItem);
             }
             searchingError = false;
