@@ -16,7 +16,7 @@ namespace FMWPFUtils.Tests
         static readonly ErrorPodListViewNode Message = Node(ErrorPodListViewNode.ErrorPodListViewNodeType.ErrorPod_Message, "Parsed title page");
         static readonly ErrorPodListViewNode SecondError = Node(ErrorPodListViewNode.ErrorPodListViewNodeType.ErrorPod_Error, "Bad TITLE attribute");
 
-        // Drives the model as ErrorPodListView.SetParseErrors and SetFilter do.
+        // Drives the model as ErrorPodListView.SetFilter does.
         static List<ErrorPodListViewNode> Show(ErrorPodListViewModel model, int filter)
         {
             model.SetFilter(filter);
