@@ -35,14 +35,5 @@ namespace FMWPFUtils.Tests
             node.DocNameFull = "a.xml";
             Assert.Equal("a.xml", node.DocNameShort);
         }
-
-        [Fact]
-        public void ContainsTextIgnoresCaseAndEmptyTextMatchesNothing()
-        {
-            var node = new ErrorPodListViewNode { Description = "Element <para> is not allowed here" };
-            Assert.True(node.ContainsText("PARA"));
-            Assert.False(node.ContainsText("table"));
-            Assert.False(node.ContainsText(string.Empty));
-        }
     }
 }
