@@ -160,8 +160,7 @@ namespace Adobe.FrameMaker.FMWPFUtils
             System.Windows.Input.Key keyPressed = e.Key;
             if (currentlySelectedListViewItem != null)
             {
-                if (keyPressed == System.Windows.Input.Key.Return
-                    || keyPressed == System.Windows.Input.Key.Return)
+                if (keyPressed == System.Windows.Input.Key.Return)
                 {
                     processDoubleClickOnItem(currentlySelectedListViewItem);
                     e.Handled = true;
