@@ -162,8 +162,7 @@ namespace Adobe.FrameMaker.FMWPFUtils
             // wrap around to the first match.
             if (_matchingErrorEnumerator == null || !_matchingErrorEnumerator.MoveNext())
                 VerifyMatchingErrorEnumerator();
-            int errIndex = _matchingErrorEnumerator.Current;
-            SearchIndex = errIndex;
+            SearchIndex = _matchingErrorEnumerator.Current;
         }
 
         private void VerifyMatchingErrorEnumerator()
